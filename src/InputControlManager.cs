@@ -1,0 +1,52 @@
+using UnityEngine;
+
+/// <summary>
+/// Switches how the car steers; the menu buttons call these methods.
+/// </summary>
+public class InputControlManager : MonoBehaviour
+{
+
+    public RCCCarControllerV2 CarController;
+
+
+    // Use this for initialization
+    void Start()
+    {
+        // Takes the first car controller in the scene and starts with plain on-screen controls.
+        CarController = FindObjectOfType(typeof(RCCCarControllerV2)) as RCCCarControllerV2;
+
+        CarController.useAccelerometerForSteer = false;
+        CarController.steeringWheelControl = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+    }
+
+    public void MobileInput()
+    {
+
+        CarController.useAccelerometerForSteer = false;
+        CarController.steeringWheelControl = false;
+
+    }
+
+    public void Steering()
+    {
+
+        CarController.useAccelerometerForSteer = false;
+        CarController.steeringWheelControl = true;
+
+    }
+
+    public void TitltControl()
+    {
+
+        // Only turns tilt on; the wheel flag keeps its current value.
+        CarController.useAccelerometerForSteer = true;
+
+    }
+
+}
