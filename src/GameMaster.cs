@@ -190,7 +190,7 @@ public class GameMaster : MonoBehaviour
 
                 // For example, 125.4 seconds left shows as "02:05".
                 float minutes = Mathf.Floor(TimeLeft / 60);
-                float seconds = TimeLeft % 60;
+                float seconds = Mathf.Floor(TimeLeft % 60);
 
                 TimerTex.text = string.Format("{0:00}:{1:00}", minutes, seconds);
 
