@@ -35,6 +35,13 @@ public abstract class Game
 
     protected static bool Shown(string name) => Obj(name).activeSelf;
 
+    static readonly string[] Panels = { "MissionDescripionPanel", "GamePlayPanel", "PausePanel", "GameOverPanel", "LevelCompletPanel" };
+
+    /// <summary>
+    /// The one gameplay panel shown; fails where none or more are.
+    /// </summary>
+    protected static string Panel => Panels.Single(Shown);
+
     protected static GameMaster Master => Obj("GameMaster").GetComponent<GameMaster>();
 
     protected static RCCCarControllerV2 Car => Obj("Taxi").GetComponent<RCCCarControllerV2>();

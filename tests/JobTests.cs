@@ -75,8 +75,7 @@ public class JobTests : Game
         Program.Wait(0.04f);
         Assert.StartsWith(" Free Test Drive", Master.MissionText.text);
         Assert.False(Shown("DestinationP"));
-        Assert.False(Shown("MissionDescripionPanel"));
-        Assert.True(Shown("GamePlayPanel"));
+        Assert.Equal("GamePlayPanel", Panel);
         Assert.Equal("08:19", Master.TimerTex.text);
     }
 
@@ -84,14 +83,12 @@ public class JobTests : Game
     public void BriefingThenCountdownUntilTimeRunsOut()
     {
         Choose("One");
-        Assert.True(Shown("MissionDescripionPanel"));
-        Assert.False(Shown("GamePlayPanel"));
+        Assert.Equal("MissionDescripionPanel", Panel);
         Assert.False(Shown("MapCamera"));
         Assert.Equal(0.1f, Time.timeScale);
 
         Continue();
-        Assert.False(Shown("MissionDescripionPanel"));
-        Assert.True(Shown("GamePlayPanel"));
+        Assert.Equal("GamePlayPanel", Panel);
         Assert.True(Shown("MapCamera"));
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal("00:59", Master.TimerTex.text);
@@ -100,8 +97,7 @@ public class JobTests : Game
         Assert.Equal("00:00", Master.TimerTex.text);
         Assert.False(Shown("GameOverPanel"));
         Program.Wait(0.3f);
-        Assert.True(Shown("GameOverPanel"));
-        Assert.False(Shown("GamePlayPanel"));
+        Assert.Equal("GameOverPanel", Panel);
     }
 
     [Fact]
@@ -114,8 +110,7 @@ public class JobTests : Game
         Assert.False(Car.useAccelerometerForSteer);
         Assert.False(Car.steeringWheelControl);
         Frame();
-        Assert.True(Shown("PausePanel"));
-        Assert.False(Shown("GamePlayPanel"));
+        Assert.Equal("PausePanel", Panel);
         Assert.False(Shown("Setting"));
         Assert.False(Shown("MapCamera"));
         Assert.Equal(0.2f, Time.timeScale);
@@ -125,8 +120,7 @@ public class JobTests : Game
         Assert.True(Shown("Setting"));
         Assert.True(Shown("MapCamera"));
         Frame();
-        Assert.True(Shown("GamePlayPanel"));
-        Assert.False(Shown("PausePanel"));
+        Assert.Equal("GamePlayPanel", Panel);
     }
 
     [Fact]
@@ -152,7 +146,7 @@ public class JobTests : Game
         Assert.Equal(2, Ads);
         Assert.Equal(2, Application.loadedLevel);
         Frame();
-        Assert.True(Shown("MissionDescripionPanel"));
+        Assert.Equal("MissionDescripionPanel", Panel);
 
         Program.Click("MenuBack");
         Frame();
@@ -193,10 +187,10 @@ public class JobTests : Game
         Assert.True(afx);
         Program.Wait(0.06f);
         Assert.False(afx);
-        Assert.False(Shown("LevelCompletPanel"));
+        Assert.Equal("GamePlayPanel", Panel);
         Assert.Equal(0, PlayerPrefs.GetInt("L2"));
         Program.Wait(0.1f);
-        Assert.True(Shown("LevelCompletPanel"));
+        Assert.Equal("LevelCompletPanel", Panel);
         Assert.Equal(1, PlayerPrefs.GetInt("L2"));
     }
 

@@ -26,7 +26,7 @@ public class RuleTests : Game
         LockingManagement.LevelNumber = level;
         Program.Drive(Obj("DestinationP").transform.position);
         Program.Wait(1.6f);
-        Assert.True(Shown("LevelCompletPanel"));
+        Assert.Equal("LevelCompletPanel", Panel);
         Assert.Equal(Enumerable.Range(2, 10).Select(n => n == level + 1 ? 1 : 0), Enumerable.Range(2, 10).Select(n => PlayerPrefs.GetInt("L" + n)));
     }
 
@@ -53,8 +53,7 @@ public class RuleTests : Game
         Master.PanelName = panel;
         Master.TimeLeft = 0;
         Frame();
-        Assert.True(Shown("GameOverPanel"));
-        Assert.False(Shown(panel));
+        Assert.Equal("GameOverPanel", Panel);
     }
 
     [Fact]
@@ -63,8 +62,7 @@ public class RuleTests : Game
         Choose("One");
         Program.Click("Resume");
         Frame();
-        Assert.Equal("MissionDescripionPanel", Master.PanelName);
-        Assert.True(Shown("MissionDescripionPanel"));
+        Assert.Equal("MissionDescripionPanel", Panel);
     }
 
     [Fact]
