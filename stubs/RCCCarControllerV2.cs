@@ -10,26 +10,12 @@ public class RCCCarControllerV2 : MonoBehaviour
     public bool useAccelerometerForSteer
     {
         get { return tilt; }
-        set
-        {
-            if (tilt != value)
-            {
-                tilt = value;
-                Engine.Print(name + " steers by tilt " + (value ? "on" : "off"));
-            }
-        }
+        set { Engine.Change(ref tilt, value, name + " steers by tilt " + (value ? "on" : "off")); }
     }
 
     public bool steeringWheelControl
     {
         get { return wheel; }
-        set
-        {
-            if (wheel != value)
-            {
-                wheel = value;
-                Engine.Print(name + " steering wheel " + (value ? "on" : "off"));
-            }
-        }
+        set { Engine.Change(ref wheel, value, name + " steering wheel " + (value ? "on" : "off")); }
     }
 }

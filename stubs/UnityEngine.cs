@@ -133,6 +133,18 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// Sets a field that a player sees and prints the text when its value changes.
+        /// </summary>
+        internal static void Change<T>(ref T field, T value, string text)
+        {
+            if (!EqualityComparer<T>.Default.Equals(field, value))
+            {
+                field = value;
+                Print(text);
+            }
+        }
+
         internal static void Print(string text)
         {
             Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0,7:0.00}s  {1}", played, text));
@@ -311,11 +323,7 @@ namespace UnityEngine
 
         public void SetActive(bool value)
         {
-            if (active != value)
-            {
-                active = value;
-                Engine.Print(name + (value ? " shown" : " hidden"));
-            }
+            Engine.Change(ref active, value, name + (value ? " shown" : " hidden"));
         }
 
         public T AddComponent<T>() where T : Component, new()
@@ -395,14 +403,7 @@ namespace UnityEngine
         public bool enabled
         {
             get { return on; }
-            set
-            {
-                if (on != value)
-                {
-                    on = value;
-                    Engine.Print(name + " " + GetType().Name + (value ? " on" : " off"));
-                }
-            }
+            set { Engine.Change(ref on, value, name + " " + GetType().Name + (value ? " on" : " off")); }
         }
     }
 
@@ -432,14 +433,7 @@ namespace UnityEngine
         public float intensity
         {
             get { return value; }
-            set
-            {
-                if (this.value != value)
-                {
-                    this.value = value;
-                    Engine.Print(name + " light intensity " + value.ToString(CultureInfo.InvariantCulture));
-                }
-            }
+            set { Engine.Change(ref this.value, value, name + " light intensity " + value.ToString(CultureInfo.InvariantCulture)); }
         }
     }
 
@@ -474,14 +468,7 @@ namespace UnityEngine
         public Color color
         {
             get { return shown; }
-            set
-            {
-                if (!shown.Equals(value))
-                {
-                    shown = value;
-                    Engine.Print(name + " colour " + value);
-                }
-            }
+            set { Engine.Change(ref shown, value, name + " colour " + value); }
         }
 
         public void SetFloat(string name, float value)
@@ -610,14 +597,7 @@ namespace UnityEngine
         public static Material skybox
         {
             get { return sky; }
-            set
-            {
-                if (sky != value)
-                {
-                    sky = value;
-                    Engine.Print("skybox " + value?.name);
-                }
-            }
+            set { Engine.Change(ref sky, value, "skybox " + value?.name); }
         }
     }
 
@@ -670,14 +650,7 @@ namespace UnityEngine.UI
         public string text
         {
             get { return shown; }
-            set
-            {
-                if (shown != value)
-                {
-                    shown = value;
-                    Engine.Print(name + " text \"" + value.Replace("\n", "\\n") + "\"");
-                }
-            }
+            set { Engine.Change(ref shown, value, name + " text \"" + value.Replace("\n", "\\n") + "\""); }
         }
     }
 }
