@@ -31,14 +31,14 @@ public class EnvironmentHander : MonoBehaviour {
             RenderSettings.skybox = CleanSky;
             // The property name is passed as written; a shader without this property ignores the
             // call.
-            RenderSettings.skybox.SetFloat("Exposue", 1.44f);
+            RenderSettings.skybox.SetFloat("_Exposure", 1.44f);
             Sunlight.intensity = 1.2f;
         }
 
         else if (MenuMaster.EnvironmentNo == 2)
         {
             RenderSettings.skybox = StaryNight;
-            RenderSettings.skybox.SetFloat("Exposue", 0.44f);
+            RenderSettings.skybox.SetFloat("_Exposure", 0.44f);
             Sunlight.intensity = 0.4f;
         }
 
@@ -53,7 +53,7 @@ public class EnvironmentHander : MonoBehaviour {
             }
 
             RenderSettings.skybox = Dusk;
-            RenderSettings.skybox.SetFloat("Exposue", 0.44f);
+            RenderSettings.skybox.SetFloat("_Exposure", 0.44f);
             Sunlight.intensity = 0.4f;
         }
 

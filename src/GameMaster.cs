@@ -36,6 +36,9 @@ public class GameMaster : MonoBehaviour
 
     public float TimeLeft;
 
+    private bool WheelBeforePause;
+    private bool TiltBeforePause;
+
 
     // Use this for initialization
     void Start()
@@ -260,9 +263,12 @@ public class GameMaster : MonoBehaviour
             GoogleAnalytics.instance.LogScreen("Level Paused");
         }
 
-        // Turning off both steering modes while paused falls back to the default controls; this
-        // assumes a car controller exists in the scene.
+        // Turning off both steering modes while paused falls back to the default controls; Resume
+        // brings back the mode kept here. This assumes a car controller exists in the scene.
         RCCCarControllerV2 carController = FindObjectOfType(typeof(RCCCarControllerV2)) as RCCCarControllerV2;
+
+        WheelBeforePause = carController.steeringWheelControl;
+        TiltBeforePause = carController.useAccelerometerForSteer;
 
         carController.useAccelerometerForSteer = false;
 
@@ -320,14 +326,19 @@ public class GameMaster : MonoBehaviour
 
         RCCCarControllerV2 carController = FindObjectOfType(typeof(RCCCarControllerV2)) as RCCCarControllerV2;
 
-        // Keeps the wheel steering mode when it is still set, with tilt steering turned off.
-        if (carController.steeringWheelControl)
+        // Brings back the steering mode set before the pause: wheel steering with tilt turned off,
+        // or tilt steering.
+        if (WheelBeforePause)
         {
 
             carController.useAccelerometerForSteer = false;
 
 
             carController.steeringWheelControl = true;
+        }
+        else if (TiltBeforePause)
+        {
+            carController.useAccelerometerForSteer = true;
         }
 
         // Gameplay resumes only from the pause screen; other screens keep their panel.

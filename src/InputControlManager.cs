@@ -44,8 +44,8 @@ public class InputControlManager : MonoBehaviour
     public void TitltControl()
     {
 
-        // Only turns tilt on; the wheel flag keeps its current value.
         CarController.useAccelerometerForSteer = true;
+        CarController.steeringWheelControl = false;
 
     }
 

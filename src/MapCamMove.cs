@@ -17,8 +17,8 @@ public class MapCamMove : MonoBehaviour {
 	// Update is called once per frame
 	void LateUpdate ()
     {
-        // Copies position only, so the camera keeps its own height offset and rotation. LateUpdate
-        // runs after the car has moved this frame.
-        transform.position = player.position;
+        // Copies the player's ground position only, so the camera keeps its own height and rotation.
+        // LateUpdate runs after the car has moved this frame.
+        transform.position = new Vector3(player.position.x, transform.position.y, player.position.z);
     }
 }

@@ -116,6 +116,8 @@ public class JobTests : Game
         Assert.Equal(0.2f, Time.timeScale);
 
         Program.Click("Resume");
+        Assert.False(Car.useAccelerometerForSteer);
+        Assert.True(Car.steeringWheelControl);
         Assert.Equal(2, Ads);
         Assert.True(Shown("Setting"));
         Assert.True(Shown("MapCamera"));
@@ -203,7 +205,7 @@ public class JobTests : Game
         MenuMaster.EnvironmentNo = environment;
         Choose("One");
         Assert.Equal(sky, RenderSettings.skybox.name);
-        Assert.Contains(sky + " Exposue = " + exposure, Output);
+        Assert.Contains(sky + " _Exposure = " + exposure, Output);
         Assert.Equal(sun, Obj("Sun").GetComponent<Light>().intensity);
         Assert.Equal(environment == 3, Output.Contains("analytics: screen \"Environment setting\""));
     }
@@ -231,7 +233,7 @@ public class JobTests : Game
     [Theory]
     [InlineData("MobileInput", true, true, false, false)]
     [InlineData("Steering", true, false, false, true)]
-    [InlineData("TitltControl", false, true, true, true)]
+    [InlineData("TitltControl", false, true, true, false)]
     public void SteeringModesSetTheControllersFlags(string mode, bool tiltBefore, bool wheelBefore, bool tilt, bool wheel)
     {
         ToMenu();
@@ -274,7 +276,7 @@ public class JobTests : Game
         Continue();
         Program.Drive(new Vector3(12, 0, 7));
         Frame();
-        Assert.Equal(new Vector3(12, 0, 7), Obj("MapCamera").transform.position);
+        Assert.Equal(new Vector3(12, 50, 7), Obj("MapCamera").transform.position);
     }
 
     [Fact]

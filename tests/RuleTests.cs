@@ -66,14 +66,15 @@ public class RuleTests : Game
     }
 
     [Fact]
-    public void ResumeKeepsWheelModeAndTurnsTiltOff()
+    public void ResumeBringsBackTiltMode()
     {
         Choose("One");
-        Program.Click("Steering");
+        Continue();
         Program.Click("TitltControl");
+        Program.Click("PausedHere");
         Program.Click("Resume");
-        Assert.False(Car.useAccelerometerForSteer);
-        Assert.True(Car.steeringWheelControl);
+        Assert.True(Car.useAccelerometerForSteer);
+        Assert.False(Car.steeringWheelControl);
     }
 
     [Theory]
