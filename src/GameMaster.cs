@@ -47,7 +47,7 @@ public class GameMaster : MonoBehaviour
         // Goal markers are found by name, "Level1" to "Level10"; index i holds level i+1.
         Levels = new GameObject[10];
 
-        for (int i = 0; i < 10; i++)
+        for (int i = 0; i < Levels.Length; i++)
         {
             Levels[i] = GameObject.Find("Level" + (i + 1));
         }
