@@ -145,6 +145,18 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// Keeps a value that a player sees under its key and prints the text when it changes.
+        /// </summary>
+        internal static void Change<TKey, TValue>(Dictionary<TKey, TValue> seen, TKey key, TValue value, string text)
+        {
+            if (!seen.TryGetValue(key, out var old) || !EqualityComparer<TValue>.Default.Equals(old, value))
+            {
+                seen[key] = value;
+                Print(text);
+            }
+        }
+
         internal static void Print(string text)
         {
             Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0,7:0.00}s  {1}", played, text));
@@ -473,11 +485,7 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value)
         {
-            if (!floats.TryGetValue(name, out var old) || old != value)
-            {
-                floats[name] = value;
-                Engine.Print(this.name + " " + name + " = " + value.ToString(CultureInfo.InvariantCulture));
-            }
+            Engine.Change(floats, name, value, this.name + " " + name + " = " + value.ToString(CultureInfo.InvariantCulture));
         }
     }
 
@@ -614,11 +622,7 @@ namespace UnityEngine
         public static void DrawSphere(Vector3 center, float radius)
         {
             string sphere = "gizmo: sphere " + color + " radius " + radius.ToString(CultureInfo.InvariantCulture) + " at " + center;
-            if (!drawn.TryGetValue(drawer, out var last) || last != sphere)
-            {
-                drawn[drawer] = sphere;
-                Engine.Print(sphere);
-            }
+            Engine.Change(drawn, drawer, sphere, sphere);
         }
     }
 
