@@ -29,7 +29,7 @@ public class EnvironmentHander : MonoBehaviour {
 		if (MenuMaster.EnvironmentNo == 1 )
         {
             RenderSettings.skybox = CleanSky;
-            // The property name is passed as written; a shader without this property ignores the
+            // "_Exposure" is the skybox shaders' exposure property; a shader without it ignores the
             // call.
             RenderSettings.skybox.SetFloat("_Exposure", 1.44f);
             Sunlight.intensity = 1.2f;
